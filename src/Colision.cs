@@ -32,10 +32,8 @@ public class Colision : MonoBehaviour
         }
         else if (colisionador.tag == "Vida")
         {
-            // Vida goes up by one, but the bar is passed Vida + 1, so the display is one step
-            // above the stored value.
             movimiento.Vida += 1;
-            items.Vida(movimiento.Vida + 1);
+            items.Vida(movimiento.Vida);
             colisionador.gameObject.SetActive(false);
         }else if(colisionador.tag == "hand")
         {
