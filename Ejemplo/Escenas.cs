@@ -152,8 +152,8 @@ public static class Escenas
         var drop = new GameObject("Drop");
         Drop = drop.AddComponent<DropScript>();
         Drop.Fantasma = fantasma;
-        Drop.Vida = Objeto("Vida", "Vida", new Vector3(0, 0.5f, 0), drop.transform, new Vector3(0.5f, 0.5f, 0.5f));
-        Drop.Ectoplasma = Objeto("Ectoplasma", "Ectoplasma", new Vector3(0, 0.5f, 0), drop.transform, new Vector3(0.5f, 0.5f, 0.5f));
+        Drop.Vida = Objeto("Vida", "Vida", new Vector3(0, 0, 0), drop.transform, new Vector3(0.5f, 0.5f, 0.5f));
+        Drop.Ectoplasma = Objeto("Ectoplasma", "Ectoplasma", new Vector3(0, 0, 0), drop.transform, new Vector3(0.5f, 0.5f, 0.5f));
         Fantasma.Drop = Drop;
 
         Meta = Objeto("Meta", "Untagged", new Vector3(24, 1, 0), null, new Vector3(1, 2, 2));
