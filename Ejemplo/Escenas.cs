@@ -10,11 +10,10 @@ public static class Escenas
 {
     public static Controlador Menu;
     public static Movimiento Jugador;
-    public static Pies Pies;
     public static Items Items;
     public static CanvasScript Hud;
     public static SeguimientoCamara Camara;
-    public static GameObject Llave, Meta;
+    public static GameObject Llave;
     public static GameObject[] Ectoplasmas;
     public static ComportamientoFantasma Fantasma;
     public static DropScript Drop;
@@ -108,11 +107,10 @@ public static class Escenas
         Jugador.Animacion = perro.AddComponent<SpriteRenderer>();
         Jugador.item = Items;
         Jugador.Fantasma = enemigo;
-        var pies = Objeto("Pies", "Untagged", new Vector3(0, 0, 0), perro.transform, new Vector3(0.8f, 0.2f, 0.8f));
+        var pies = Objeto("Pies", "Untagged", new Vector3(0, 0, 0), perro.transform, new Vector3(0.8f, 0.2f, 0.8f)).AddComponent<Pies>();
+        pies.personaje = Jugador;
+        pies.suelo = suelo;
         Jugador.pies = pies.GetComponent<Collider>();
-        Pies = pies.AddComponent<Pies>();
-        Pies.personaje = Jugador;
-        Pies.suelo = suelo;
         var boca = Objeto("Boca", "Untagged", new Vector3(0, 0.5f, 0), perro.transform, new Vector3(2.4f, 1, 1)).AddComponent<Colision>();
         boca.movimiento = Jugador;
         boca.items = Items;
@@ -156,8 +154,7 @@ public static class Escenas
         Drop.Ectoplasma = Objeto("Ectoplasma", "Ectoplasma", new Vector3(0, 0, 0), drop.transform, new Vector3(0.5f, 0.5f, 0.5f));
         Fantasma.Drop = Drop;
 
-        Meta = Objeto("Meta", "Untagged", new Vector3(24, 1, 0), null, new Vector3(1, 2, 2));
-        Meta.AddComponent<ColisionMeta>().item = Items;
+        Objeto("Meta", "Untagged", new Vector3(24, 1, 0), null, new Vector3(1, 2, 2)).AddComponent<ColisionMeta>().item = Items;
     }
 
     // Nivel 2: el jefe, que se esconde tras sus manos, y el final
