@@ -59,6 +59,8 @@ namespace UnityEngine
         {
             var componentes = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
             var colliders = componentes.OfType<Collider>().Where(c => c.Live).ToList();
+            // El suelo: cajas solidas sin rigidbody
+            var suelos = colliders.Where(c => !c.isTrigger && c.GetComponent<Rigidbody>() == null).ToList();
             foreach (var rb in componentes.OfType<Rigidbody>())
             {
                 var v = rb.velocity;
@@ -72,8 +74,8 @@ namespace UnityEngine
                 var antes = t.position.y;
                 t.position = t.position + new Vector3(v.x * dt, v.y * dt, v.z * dt);
                 var caja = rb.GetComponent<Collider>();
-                // Al bajar sobre el suelo (sin rigidbody) queda apoyado encima
-                foreach (var suelo in colliders.Where(c => !c.isTrigger && c.GetComponent<Rigidbody>() == null))
+                // Al bajar sobre el suelo queda apoyado encima
+                foreach (var suelo in suelos)
                 {
                     var arriba = suelo.transform.position.y + suelo.size.y / 2;
                     if (caja != null && v.y < 0 && antes >= arriba && caja.Overlaps(suelo))
