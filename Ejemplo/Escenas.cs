@@ -102,7 +102,7 @@ public static class Escenas
         Jugador.rb = perro.AddComponent<Rigidbody>();
         Jugador.rb.drag = 5;
         Jugador.Jugador = perro;
-        Jugador.FuerzaSalto = 300;
+        Jugador.FuerzaSalto = 6;
         Jugador.controladorAnimacion = perro.AddComponent<Animator>();
         Jugador.Animacion = perro.AddComponent<SpriteRenderer>();
         Jugador.item = Items;

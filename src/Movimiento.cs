@@ -149,8 +149,7 @@ public class Movimiento : MonoBehaviour
         Saltando = true; 
         SpriteFlip(x);
         controladorAnimacion.SetBool("Jump", true);
-        // The jump force is scaled by deltaTime, so its height depends on the frame time.
-        rb.AddForce(0, FuerzaSalto * Time.deltaTime, 0, ForceMode.VelocityChange);
+        rb.AddForce(0, FuerzaSalto, 0, ForceMode.VelocityChange);
         // Saltando holds the Jump animation on for one second even if landing comes sooner.
         StartCoroutine(Wait(1, 4));
     }

@@ -89,6 +89,13 @@ public class Pruebas
         Escenas.Esperar(1.5f);
         Assert.True(Perro.EstaSuelo);
         Assert.Equal(0.5f, Perro.transform.position.y, 3);
+        // Al doble de cuadros por segundo salta igual de alto
+        Input.PressButton("Jump");
+        for (int i = 0; i < 20; i++)
+        {
+            Engine.Step(0.01f);
+        }
+        Assert.True(Perro.transform.position.y > 0.8f);
     }
 
     [Fact]
