@@ -145,7 +145,7 @@ public static class Escenas
         Fantasma.controladorAnimacion = fantasma.AddComponent<Animator>();
         Fantasma.Animacion = fantasma.AddComponent<SpriteRenderer>();
         Objeto("Contacto", "Untagged", new Vector3(14, 0.5f, 0), fantasma.transform, new Vector3(1.2f, 1, 1)).AddComponent<ColisionFantasma>().fantasma = Fantasma;
-        Objeto("Seguir", "Untagged", new Vector3(14, 0.5f, 0), fantasma.transform, new Vector3(12, 4, 4)).AddComponent<ColisionFollow>().fantasma = Fantasma;
+        Objeto("Seguir", "Untagged", new Vector3(14, 0.5f, 0), fantasma.transform, new Vector3(12, 4, 8)).AddComponent<ColisionFollow>().fantasma = Fantasma;
 
         var drop = new GameObject("Drop");
         Drop = drop.AddComponent<DropScript>();
@@ -171,7 +171,7 @@ public static class Escenas
         Jefe.controladorManoIzq = Jefe.ManoIzq.GetComponent<Animator>();
         Jefe.controladorManoDer = Jefe.ManoDer.GetComponent<Animator>();
         Objeto("Contacto", "Untagged", new Vector3(10, 0.5f, 0), jefe.transform, new Vector3(1.8f, 1, 1)).AddComponent<ColisionJefe>().fantasma = Jefe;
-        Objeto("Seguir", "Untagged", new Vector3(10, 0.5f, 0), jefe.transform, new Vector3(14, 4, 4)).AddComponent<FollowJefeFinal>().fantasma = Jefe;
+        Objeto("Seguir", "Untagged", new Vector3(10, 0.5f, 0), jefe.transform, new Vector3(14, 4, 8)).AddComponent<FollowJefeFinal>().fantasma = Jefe;
 
         Final = new GameObject("Final").AddComponent<CanvasFinal>();
         Final.algo = Hud.gameObject;

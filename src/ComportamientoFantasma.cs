@@ -58,10 +58,9 @@ public class ComportamientoFantasma : MonoBehaviour
         controladorAnimacion.SetBool("Attacked", true);
         Aturdido = true;
         StartCoroutine(Wait(1, 2));
-        // This point lies 100 units away from the player, and its y component is used as the z
-        // force.
-        Vector3 dir = Vector3.MoveTowards(Fantasma.transform.position, Jugador.position, -100);
-        Fantasma.GetComponent<Rigidbody>().AddForce(dir.x, 0, dir.y, ForceMode.Impulse);
+        // Empuje de 100 lejos del jugador
+        Vector3 dir = Vector3.MoveTowards(Fantasma.transform.position, Jugador.position, -100) - Fantasma.transform.position;
+        Fantasma.GetComponent<Rigidbody>().AddForce(dir.x, 0, dir.z, ForceMode.Impulse);
         vidas-=i;
         if (vidas <= 0)
         {

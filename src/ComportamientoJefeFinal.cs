@@ -68,10 +68,9 @@ public class ComportamientoJefeFinal : MonoBehaviour
             controladorJefe.SetBool("Attacked", true);
             StartCoroutine(Wait(2, 2));
             // A negative maxDistance makes MoveTowards step away from the player, so this is a
-            // point pushed 100 units past the boss.
-            Vector3 dir = Vector3.MoveTowards(Fantasma.transform.position, Jugador.position, -100);
-            // The y component of dir is used as the z force here.
-            Fantasma.GetComponent<Rigidbody>().AddForce(dir.x, 0, dir.y, ForceMode.Impulse);
+            // push of 100 units away from the player.
+            Vector3 dir = Vector3.MoveTowards(Fantasma.transform.position, Jugador.position, -100) - Fantasma.transform.position;
+            Fantasma.GetComponent<Rigidbody>().AddForce(dir.x, 0, dir.z, ForceMode.Impulse);
 
             vidas -= i;
             if (vidas <= 0)

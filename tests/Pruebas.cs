@@ -37,9 +37,29 @@ public class Pruebas
                 Input.PressButton("Attack");
             }
             Input.SetAxis("Horizontal", Math.Sign(objetivo().transform.position.x - Perro.transform.position.x));
+            var z = objetivo().transform.position.z - Perro.transform.position.z;
+            Input.SetAxis("Vertical", Math.Abs(z) > 0.3f ? Math.Sign(z) : 0);
             Escenas.Esperar(0.1f);
         }
         Input.SetAxis("Horizontal", 0);
+        Input.SetAxis("Vertical", 0);
+    }
+
+    // Llega desde abajo y muerde: el empujon aleja al enemigo del jugador, tambien en z
+    static void MorderDesdeAbajo(GameObject enemigo)
+    {
+        Input.SetAxis("Vertical", -1);
+        Escenas.Esperar(0.2f);
+        Input.SetAxis("Vertical", 0);
+        Input.SetAxis("Horizontal", 1);
+        Hasta(() => Perro.FantasmaCerca);
+        Input.SetAxis("Horizontal", 0);
+        var antes = enemigo.transform.position - Perro.transform.position;
+        var donde = enemigo.transform.position;
+        Input.PressButton("Attack");
+        Escenas.Esperar(0.3f);
+        var empujon = enemigo.transform.position - donde;
+        Assert.Equal(antes.z / antes.x, empujon.z / empujon.x, 0.05);
     }
 
     [Fact]
@@ -134,7 +154,7 @@ public class Pruebas
     {
         Escenas.Cargar(1);
         var fantasma = Escenas.Fantasma;
-        Pelear(() => fantasma.gameObject, () => fantasma.vidas < 3);
+        MorderDesdeAbajo(fantasma.gameObject);
         Assert.Equal(2, fantasma.vidas);
         Pelear(() => fantasma.gameObject, () => !fantasma.gameObject.activeSelf);
         Assert.Equal(0, fantasma.vidas);
@@ -215,6 +235,7 @@ public class Pruebas
         Escenas.Cargar(2);
         var jefe = Escenas.Jefe;
         Func<GameObject> objetivo = () => !jefe.Escondido ? jefe.gameObject : jefe.ManoIzq.activeSelf ? jefe.ManoIzq : jefe.ManoDer;
+        MorderDesdeAbajo(jefe.gameObject);
         Pelear(objetivo, () => jefe.Escondido);
         Assert.Equal(6, jefe.vidas);
         Pelear(objetivo, () => !jefe.ManoIzq.activeSelf || !jefe.ManoDer.activeSelf);
