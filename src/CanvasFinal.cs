@@ -12,7 +12,7 @@ public class CanvasFinal : MonoBehaviour
     public void Terminar()
     {
         algo.SetActive(false);
-        ImagenFinal.enabled = (true);
+        ImagenFinal.enabled = true;
         StartCoroutine(Wait());
     }
 
